@@ -19,7 +19,7 @@ public class IncentiveRate : MonoBehaviour {
 		Application.OpenURL("https://itunes.apple.com/app/idYOUR_APP_ID");
 		PlayerPrefs.SetInt("AlreadyRated",1);
 		PlayerPrefs.Save ();
-		PlayerPrefs.SetInt ("coincollected", PlayerPrefs.GetInt ("coincollected") + 1000);
+		PlayerPrefs.SetInt ("coins", PlayerPrefs.GetInt ("coins") + 1000);
 		PlayerPrefs.Save ();
 		gameObject.SetActive(false);
 	}

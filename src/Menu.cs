@@ -19,6 +19,7 @@ public class Menu : MonoBehaviour {
 		BotBlock.blastSize = 2.5f;
 		BotBlock.blastSpeed = 8;
 		playeNameInputField.text = GameData.Instance.GetPlayerName ();
+        inAppScript = GameObject.Find("MyIAPManager").GetComponent<MyIAPManager>();
     }
 
     public void Play(){

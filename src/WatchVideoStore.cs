@@ -33,6 +33,7 @@ public class WatchVideoStore : MonoBehaviour {
     /// </summary>
     private List<int> purcaseItemindexList = new List<int>();
     void Start () {
+        inAppScript = GameObject.Find("MyIAPManager").GetComponent<MyIAPManager>();
         // Shows the saved progress for each slot, so progress left from an earlier session is
         // visible on entry.
         watchvideoCount [0].text = GameData.Instance.GetWatchVideo1 () + string.Empty;

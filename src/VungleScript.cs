@@ -1,0 +1,5 @@
+public class VungleScript
+{
+    public static string vunglePlacementID = "rewardedVideo";
+    public static bool rewardedAd;
+}
