@@ -40,7 +40,7 @@ namespace UnityEngine
         public static void SetMouse(Vector3 position, bool down)
         {
             mousePosition = position;
-            pressed = down && !held;
+            pressed |= down && !held;
             held = down;
         }
 
