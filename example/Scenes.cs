@@ -407,7 +407,7 @@ public static class Scenes
         needle.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
         needle._spinner = wheel;
         needle.watchBtn = videos.btnWatch;
-        needle.scoretext = Make<Text>("Score", spin.transform);
+        needle.scoretext = Make<Text>("WheelCoins", spin.transform);
         needle.popUp = wheel.popUp;
         needle.popUpText = Make<Text>("PopUpText", wheel.popUp.transform);
         Button("Home", spin.transform, wheel.Home);
