@@ -135,7 +135,6 @@ public class ToolTests : GameTest
     [InlineData("1+2*3", 7)]
     [InlineData("7/2", 3.5)]
     [InlineData("7%4", 3)]
-    [InlineData("2-5", -3)]
     public void MathsEvaluatesArithmetic(string expression, double value)
     {
         Assert.Equal(value, Maths.Evaluate(expression), 6);

@@ -42,14 +42,13 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1f;
 
         // Pushes away from the explosion, fading to nothing at the radius.
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
         {
             Vector3 away = transform.position - explosionPosition;
             float fade = explosionRadius > 0 ? 1f - away.magnitude / explosionRadius : 1f;
-            if (fade > 0) velocity += away.normalized * (explosionForce * fade / mass);
+            if (fade > 0) velocity += away.normalized * (explosionForce * fade);
         }
     }
 
