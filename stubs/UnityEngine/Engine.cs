@@ -100,15 +100,12 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) { return Data.ints.TryGetValue(key, out int v) ? v : defaultValue; }
         public static float GetFloat(string key, float defaultValue = 0f) { return Data.floats.TryGetValue(key, out float v) ? v : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return Data.strings.TryGetValue(key, out string v) ? v : defaultValue; }
-        public static void SetInt(string key, int value) { DeleteKey(key); Data.ints[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { DeleteKey(key); Data.floats[key] = value; Save(); }
-        public static void SetString(string key, string value) { DeleteKey(key); Data.strings[key] = value; Save(); }
+        public static void SetInt(string key, int value) { Forget(key); Data.ints[key] = value; Save(); }
+        public static void SetFloat(string key, float value) { Forget(key); Data.floats[key] = value; Save(); }
+        public static void SetString(string key, string value) { Forget(key); Data.strings[key] = value; Save(); }
 
-        public static void DeleteKey(string key)
-        {
-            Data.ints.Remove(key); Data.floats.Remove(key); Data.strings.Remove(key);
-            Save();
-        }
+        public static void DeleteKey(string key) { Forget(key); Save(); }
+        static void Forget(string key) { Data.ints.Remove(key); Data.floats.Remove(key); Data.strings.Remove(key); }
 
         public static void DeleteAll() { store = new Store(); Save(); }
         public static void Save() { File.WriteAllText(path, JsonSerializer.Serialize(Data)); }
