@@ -386,7 +386,6 @@ public static class Scenes
         var spin = Make("SpinPanel", canvas, false);
         game.spinPannel = spin;
         videos.spinPannel = spin;
-        videos.btnSpin = Button("btnSpin", over.transform, game.Spin, false);
         var wheel = Make<spinner>("Wheel", spin.transform);
         wheel.gameOverPannel = over;
         wheel.spinPannel = spin;
@@ -394,6 +393,9 @@ public static class Scenes
         wheel.rb = wheel.gameObject.AddComponent<Rigidbody2D>();
         wheel.popUp = Make("PopUp", spin.transform, false);
         wheel.spinBtn = Button("SpinBtn", spin.transform, wheel.Reset);
+        // The video shows the wheel's own button again; GameManager.Spin on it keeps the spin panel open.
+        videos.btnSpin = wheel.spinBtn;
+        wheel.spinBtn.GetComponent<Button>().onClick.AddListener(game.Spin);
         int[] prizes = { 100, 200, 50, 500, 150, 300, 75, 1000 };
         for (int i = 0; i < 8; i++)
         {

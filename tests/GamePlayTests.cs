@@ -373,34 +373,41 @@ public class GamePlayTests : GameTest
     }
 
     [Fact]
-    public void PrizeWheelSpinsStopsAndPaysOnce()
+    public void PrizeWheelSpinsStopsAndPaysOncePerVideo()
     {
         GameData.Instance.SetCoins(10);
         LoadEmptyCity();
         Find("GameOverPanel").SetActive(true);
-        Run(0.1f);
-        Click("btnWatch");
-        Run(0.1f);
-        Assert.True(Find("SpinPanel").activeSelf);
-        Assert.False(Find("GameOverPanel").activeSelf);
-        Assert.True(Find("btnSpin").activeSelf);
-        Run(0.1f);
-        Click("SpinBtn");
-        Run(2f);
-        Assert.False(Find("PopUp").activeSelf);
-        Host.Run(40, Frame, () => Find("PopUp").activeSelf);
-        spinner wheel = Get<spinner>("Wheel");
-        Assert.True(wheel.isStoped);
-        string text = Get<Text>("PopUpText").text;
-        int prize = int.Parse(text.Split(' ')[0]);
-        Assert.Equal(prize + " Coins", text);
-        Assert.Equal(10 + prize, GameData.Instance.GetCoins());
-        Run(1f);
-        Assert.Equal(10 + prize, GameData.Instance.GetCoins());
-        Assert.Equal((10 + prize).ToString(), Get<Text>("WheelCoins").text);
-        Click("Home");
-        Assert.False(Find("SpinPanel").activeSelf);
-        Assert.True(Find("GameOverPanel").activeSelf);
+        int coins = 10;
+        for (int video = 0; video < 2; video++)
+        {
+            Run(0.1f);
+            Click("btnWatch");
+            Run(0.1f);
+            Assert.True(Find("SpinPanel").activeSelf);
+            Assert.False(Find("GameOverPanel").activeSelf);
+            Assert.True(Find("SpinBtn").activeSelf);
+            Run(0.1f);
+            Click("SpinBtn");
+            Assert.False(Find("SpinBtn").activeSelf);
+            Run(2f);
+            Assert.False(Find("PopUp").activeSelf);
+            Host.Run(40, Frame, () => Find("PopUp").activeSelf);
+            spinner wheel = Get<spinner>("Wheel");
+            Assert.True(wheel.isStoped);
+            string text = Get<Text>("PopUpText").text;
+            int prize = int.Parse(text.Split(' ')[0]);
+            Assert.Equal(prize + " Coins", text);
+            coins += prize;
+            Assert.Equal(coins, GameData.Instance.GetCoins());
+            Run(1f);
+            Assert.Equal(coins, GameData.Instance.GetCoins());
+            Assert.Equal(coins.ToString(), Get<Text>("WheelCoins").text);
+            Assert.True(Find("btnWatch").activeSelf);
+            Click("Home");
+            Assert.False(Find("SpinPanel").activeSelf);
+            Assert.True(Find("GameOverPanel").activeSelf);
+        }
     }
 
     [Fact]
