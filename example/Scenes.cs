@@ -51,9 +51,9 @@ public static class Scenes
         return Make(name, parent, active).AddComponent<T>();
     }
 
-    static GameObject Button(string name, Transform parent, UnityAction click, bool active = true)
+    static GameObject Button(string name, Transform parent, UnityAction click)
     {
-        var button = Make<Button>(name, parent, active);
+        var button = Make<Button>(name, parent);
         button.onClick.AddListener(click);
         return button.gameObject;
     }
