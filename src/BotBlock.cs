@@ -74,7 +74,7 @@ public class BotBlock : MonoBehaviour
 
     private void Update()
     {
-        if (target != null && GlobalConstant.isGameStarted && !GlobalConstant.isGameOver)
+        if (GlobalConstant.isGameStarted && !GlobalConstant.isGameOver)
         {
             GoToFurthestTarget();
         }
@@ -137,6 +137,7 @@ public class BotBlock : MonoBehaviour
             target = FindToFurthestTarget();
             // A target picked because there was none gets a fixed 5 s before it can be changed.
             changeTargetTimer = Time.time + 5f;
+            if (target == null) return;
         }
 
         Vector3 dir = Vector3.MoveTowards(transform.position, target.position, Time.deltaTime * blockSpeed);

@@ -142,13 +142,15 @@ public class GameManager : MonoBehaviour
         OrderList[1].crown.SetActive(false);
         OrderList[2].crown.SetActive(false);
         OrderList[3].crown.SetActive(false);
+        for (int i = 4; i < OrderList.Count; i++)
+            OrderList[i].crown.SetActive(false);
 
 
 
-		// Example: 125.4 s gives "2" and "5"; seconds are not zero-padded, and "f0" rounds, so
-		// 59.6 can display as "60".
+		// Example: 125.4 s gives "2" and "5"; seconds are not zero-padded, and both are cut to
+		// whole numbers, so 119.6 shows "1 : 59".
 		minutes = ((int)gameTimer / 60).ToString();
-		Seconds = (gameTimer % 60).ToString("f0");
+		Seconds = ((int)gameTimer % 60).ToString();
         gamePlayTimer.text = minutes + " : " + Seconds;
 		alertTimer.text = minutes + " : " + Seconds;
 

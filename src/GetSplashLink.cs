@@ -35,6 +35,7 @@ public class GetSplashLink : MonoBehaviour {
 			}
 			
 		}
+		www.Dispose();
 		
 	}
 	/// <summary>

@@ -8,6 +8,7 @@ public class MoreGamesForMenu : MonoBehaviour {
 	float timer;
 	float changeIconTimer = 15f;
 	Image render;
+	Sprite shownSprite;
 	bool same;
 
 	WWW www;
@@ -110,8 +111,13 @@ public class MoreGamesForMenu : MonoBehaviour {
 		yield return www;
 		
 		www.LoadImageIntoTexture(texture);
+		www.Dispose();
 		Sprite image = Sprite.Create (texture, new Rect (0.0f, 0.0f, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
-		render.overrideSprite = image;
+		if (shownSprite != null) {
+			Destroy (shownSprite.texture);
+			Destroy (shownSprite);
+		}
+		render.overrideSprite = shownSprite = image;
 		
 	}
 

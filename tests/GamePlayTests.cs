@@ -253,6 +253,13 @@ public class GamePlayTests : GameTest
         if (bot.target == target)
             Assert.True((bot.target.position - bot.transform.position).magnitude < before - 4);
         Assert.Equal(y, bot.transform.position.y);
+        // Out of range the re-pick finds nothing; back among the props the bot picks again.
+        bot.transform.position = new Vector3(500, 1, 500);
+        Run(10.5f);
+        Assert.Null(bot.target);
+        bot.transform.position = new Vector3(-12, 1, 0);
+        Run(0.3f);
+        Assert.NotNull(bot.target);
 
         var easy = new GameObject("Easy").AddComponent<EasyBotBlock>();
         easy.speed = 10;

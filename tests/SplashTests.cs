@@ -104,12 +104,14 @@ public class SplashTests : GameTest
         Load(0, 3.5f);
         GameObject icon = Find("MoreGamesIcon");
         Run(0.1f);
-        Assert.Equal(64, icon.GetComponent<Image>().overrideSprite.texture.width);
+        Sprite first = icon.GetComponent<Image>().overrideSprite;
+        Assert.Equal(64, first.texture.width);
         // Every 15 s the next slot shows; the slot that is this app opens slot 7 instead.
         var opened = Enumerable.Range(0, 6).Select(i => { string url = Output(() => Click("MoreGamesIcon")); Run(15f, 0.5f); return url; }).ToList();
         Assert.Equal(6, opened.Distinct().Count());
         Assert.Contains(opened, u => u.Contains("id=com.example.game7"));
         Assert.DoesNotContain(opened, u => u.Contains("id=com.example.blockcity"));
+        Assert.True(first.destroyed && first.texture.destroyed);
 
         Input.SetMouse(new Vector3(100, 200), false);
         icon.GetComponent<MoreGamesForMenu>().Drag();

@@ -193,7 +193,7 @@ namespace UnityEngine
 
     /// <summary>Downloads for real: file URLs at once, http and https in the background. A relative
     /// address is taken from the program's folder.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly Task<byte[]> download;
@@ -223,6 +223,9 @@ namespace UnityEngine
             try { data = download.GetAwaiter().GetResult(); }
             catch (Exception e) { failure = e.GetBaseException().Message; }
         }
+
+        // The stand-in holds managed memory only, so there is nothing native to release.
+        public void Dispose() { }
 
         // Takes the size from a PNG's header; anything else leaves the texture as it was.
         public void LoadImageIntoTexture(Texture2D texture)
