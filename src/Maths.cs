@@ -13,7 +13,7 @@ public static class Maths
     public static float Vector2ToAngle(Vector2 v) {
         // Angle in degrees measured from +Y, wrapped to [0, 360); example: (1, 0) gives (0 - 90 +
         // 360) % 360 = 270.
-        return (float) ((Mathf.Atan2(v.y, v.x) * (double) Mathf.Rad2Deg - 90 + 360) % 360);
+        return (Mathf.Atan2(v.y, v.x) * Mathf.Rad2Deg - 90 + 360) % 360;
     }
 
     public static Vector3 MouseToWorld(int zPlane) {
